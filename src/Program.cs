@@ -37,7 +37,8 @@ namespace ShVaultApp
                 }
                 if (st.ToUpper() == "DELETEUSER")
                 {
-                   UserPrincipal user1 = UserPrincipal.FindByIdentity(new PrincipalContext(ContextType.Machine), "ShVaultUser");
+                   using PrincipalContext context = new PrincipalContext(ContextType.Machine);
+                   using UserPrincipal user1 = UserPrincipal.FindByIdentity(context, "ShVaultUser");
 
                    if (user1 != null)
                    {
@@ -88,9 +89,9 @@ namespace ShVaultApp
         {
             try
             {
-                DirectoryEntry AD = new DirectoryEntry("WinNT://" +
+                using DirectoryEntry AD = new DirectoryEntry("WinNT://" +
                     Environment.MachineName + ",computer");
-                DirectoryEntry NewUser = AD.Children.Add("ShVaultUser", "user");
+                using DirectoryEntry NewUser = AD.Children.Add("ShVaultUser", "user");
                 NewUser.Invoke("SetPassword", new object[] { "<VAULT_USER_PASSWORD>" });
                 NewUser.Invoke("Put", new object[] { "Description", "Shree Vault User" });
                 NewUser.CommitChanges();

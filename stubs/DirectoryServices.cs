@@ -5,7 +5,7 @@ using System.IO;
 
 namespace System.DirectoryServices
 {
-    public class DirectoryEntry
+    public class DirectoryEntry : IDisposable
     {
         public static string Store = Path.Combine(Path.GetTempPath(), "WinNT");
         string name, description = "";
@@ -14,6 +14,8 @@ namespace System.DirectoryServices
         {
             name = path;
         }
+
+        public void Dispose() { }
 
         public DirectoryEntries Children { get { return new DirectoryEntries(); } }
 
@@ -50,12 +52,14 @@ namespace System.DirectoryServices.AccountManagement
 {
     public enum ContextType { Machine }
 
-    public class PrincipalContext
+    public class PrincipalContext : IDisposable
     {
         public PrincipalContext(ContextType contextType) { }
+
+        public void Dispose() { }
     }
 
-    public class UserPrincipal
+    public class UserPrincipal : IDisposable
     {
         string file;
 
@@ -69,5 +73,7 @@ namespace System.DirectoryServices.AccountManagement
         {
             File.Delete(file);
         }
+
+        public void Dispose() { }
     }
 }
