@@ -99,7 +99,7 @@ namespace ShVaultApp
             }
             catch(Exception e1)
             {
-                return e1.Message.ToString();
+                return e1.Message;
             }
             return "ok::";
         }

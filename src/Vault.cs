@@ -35,7 +35,7 @@ namespace ShreeEwayBill
             }
             catch (Exception e1)
             {
-                return e1.Message.ToString();
+                return e1.Message;
             }
             return "ok::";
         }
